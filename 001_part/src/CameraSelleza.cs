@@ -3,6 +3,15 @@ using UnityEngine;
 [System.Serializable]
 public partial class CameraSelleza : MonoBehaviour
 {
+    public GameObject target;
+    public Vector3 currentVelocity;
+    public Vector3 prevVelocity;
+    public float XFL;
+    public float YFL;
+    public float ZFL;
+    public float SpeedCam;
+    public float updateTime;
+
     public virtual void Start()
     {
         // MyPos only copies currentVelocity into prevVelocity, once per updateTime seconds after a

@@ -3,6 +3,14 @@ using UnityEngine;
 [System.Serializable]
 public partial class SmoothFollow2 : MonoBehaviour
 {
+    public Transform targetFollow;
+    public Transform targetLookAt;
+    public bool followHim;
+    public float distance;
+    public float height;
+    public float SpeedA;
+    public Vector3 wantedPosition;
+
     public virtual void Start()
     {
         // Start computes the goal at once, so the first frames have a target before MyPos first

@@ -3,6 +3,11 @@ using UnityEngine;
 [System.Serializable]
 public partial class rotater : MonoBehaviour
 {
+    public bool manual;
+    public float xSpeed;
+    public float ySpeed;
+    public float zSpeed;
+
     public virtual void Update()
     {
         if (!manual)
