@@ -35,6 +35,7 @@ public class CameraSettings : MonoBehaviour {
 		// Check for everyplay support and record support
 		if ( Everyplay.IsSupported() ) {
         Debug.Log( "Everyplay is supported." );
+		PlayerPrefs.SetInt("Everyplay",0);
  
 		// Give Everyplay time to properly initialize before checking recording support
 		Invoke( "CheckRecordingSupport", 0.5f );

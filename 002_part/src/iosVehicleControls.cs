@@ -263,6 +263,7 @@ public class iosVehicleControls : MonoBehaviour {
 	void OnGUI(){//Connect to the game
 		if(working) {
 			iOSMovement();
+			EditorMovement();
 		}
 		
 		// PauseBool blocks a second pause toggle for 0.5 unscaled seconds. Unscaled time keeps the
@@ -712,7 +713,7 @@ public class iosVehicleControls : MonoBehaviour {
 		
 		BoostActivated.Play();
 		
-		// Power is raised to 1100 but not set back here when the boost ends.
+		// Power is raised to 1100 and set back to 0 by BoostDeactive when the boost ends.
 		StartCoroutine("BoostDeactive",3f);
 	}
 	
@@ -721,6 +722,7 @@ public class iosVehicleControls : MonoBehaviour {
 		yield return new WaitForSeconds(TimeLeft);
 			
 		EngineBoost.SetActive(false);
+		vehicleA.SetPower(0);
 		
 		BoostOpen.Stop();
 		BoostDeactivedAudio.Play();
