@@ -20,11 +20,10 @@ static class Play
         Host.Run(1f);
     }
 
-    // Level N (scene N + 1), started as the menu's level choice starts it.
-    public static void Level(int number)
+    // Level N (scene N + 1), loaded as the menu's level choice loads it, with these values saved.
+    public static void Level(int number, params (string key, int value)[] saved)
     {
-        Host.Reset();
-        Scenes.Start();
+        Menu(saved);
         Host.LoadNow(number + 1);
         Host.Run(1f);
     }
