@@ -17,6 +17,7 @@ public class MenuTests
         Host.Frame();
         Assert.Equal(1, asked);
         PlayerPrefs.Load(file);
+        File.Delete(file);
         Assert.Equal(1f, PlayerPrefs.GetFloat("AudioV"));
     }
 
