@@ -15,9 +15,9 @@ namespace UnityEngine
 
         // Builds scene N when Application.LoadLevel(N) asks for it.
         public static Action<int> SceneLoader;
-        public static int LevelCount = 17;
+        public const int LevelCount = 17;
         public static int LoadedLevel = -1;
-        public static float FrameTime = 1f / 60f;
+        public const float FrameTime = 1f / 60f;
 
         public static IEnumerable<GameObject> Objects => objects.ToList();
 
@@ -30,7 +30,6 @@ namespace UnityEngine
             now = unscaledNow = 0;
             pendingLevel = null;
             SceneLoader = null;
-            LevelCount = 17;
             LoadedLevel = -1;
             Time.timeScale = 1f;
             Time.deltaTime = 0f;
