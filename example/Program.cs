@@ -4,7 +4,8 @@
 //   key down|up KEY     one frame in which the key (W, S, Space, L, P) goes down or up
 //   wait SECONDS        runs the game for that long
 //   hit OBJECT OTHER    physics: OBJECT's OnTriggerEnter and OnCollisionEnter with OTHER
-// After each command it prints what changed: the scene loaded and the objects switched on or off.
+// After each command it prints what changed: the scene loaded, the objects switched on or off and
+// the texts shown.
 // An optional argument names a file that keeps the saved values between runs.
 using System;
 using System.Collections.Generic;
@@ -12,10 +13,12 @@ using System.Linq;
 using UnityEngine;
 
 var seen = new Dictionary<GameObject, bool>();
+var texts = new Dictionary<GUIText, string>();
 Scenes.Loaded = level =>
 {
     Console.WriteLine("  scene " + level + " loaded");
     seen = Host.Objects.ToDictionary(o => o, o => o.activeSelf);
+    texts = Host.Objects.Select(o => o.GetComponent<GUIText>()).Where(t => t).ToDictionary(t => t, t => t.text);
 };
 Scenes.Start(args.Length > 0 ? args[0] : null);
 Host.Run(1f);
@@ -59,6 +62,14 @@ void Report()
         {
             Console.WriteLine((o.activeSelf ? "  on  " : "  off ") + o.name);
             seen[o] = o.activeSelf;
+        }
+    }
+    foreach (var t in texts.Keys.ToList())
+    {
+        if (t && t.text != texts[t])
+        {
+            Console.WriteLine("  text " + t.gameObject.name + " " + t.text);
+            texts[t] = t.text;
         }
     }
 }

@@ -78,7 +78,9 @@ public static class Scenes
         select.TouchwidthEndContinue = 100;
         select.maxSwipeTime = 0.5f;
         Gui<RelativeGUIV>("BackButton", selector, 10, 10);
-        Gui<RelativeGUIV>("FinalNumber", selector, 50, 50, 100, 100);
+        var number = Make("FinalNumber", selector);
+        number.AddComponent<GUIText>();
+        number.AddComponent<LevelNumberText>();
         Gui<RelativeGUIV>("VLock", selector, 50, 50, 120, 120);
         Gui<RelativeGUIVPressed>("PlusArrow", selector, 90, 50).AudioRequired = true;
 

@@ -134,6 +134,7 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public AudioSource audio => gameObject.audio;
         public GUITexture guiTexture => gameObject.guiTexture;
+        public GUIText guiText => GetComponent<GUIText>();
         public Camera camera => GetComponent<Camera>();
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
         internal virtual Component Copy() => (Component)MemberwiseClone();

@@ -160,6 +160,11 @@ namespace UnityEngine
         }
     }
 
+    public class GUIText : Behaviour
+    {
+        public string text;
+    }
+
     public class AudioSource : Behaviour
     {
         public AudioClip clip;

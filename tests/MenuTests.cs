@@ -94,7 +94,11 @@ public class MenuTests
         Menu(("MainMenuTurn", 9), ("LevelSelected", 3), ("LevelCompleted", 1));
         Assert.True(On("VLock"));
         Assert.Equal(9, PlayerPrefs.GetInt("RateMe"));
+        Tap(90, 50);
+        Assert.Equal("4", C<GUIText>("FinalNumber").text);
         Tap(10, 50);
+        Tap(10, 50);
+        Assert.Equal("2", C<GUIText>("FinalNumber").text);
         Assert.False(On("VLock"));
         Tap(90, 10);
         Host.Run(1.1f);
