@@ -4,8 +4,8 @@
 //   key down|up KEY     one frame in which the key (W, S, Space, L, P) goes down or up
 //   wait SECONDS        runs the game for that long
 //   hit OBJECT OTHER    physics: OBJECT's OnTriggerEnter and OnCollisionEnter with OTHER
-// After each command it prints what changed: the scene loaded, the objects switched on or off and
-// the texts shown.
+// After each command it prints what changed: the scene loaded, the objects switched on or off, the
+// texts shown and the car's position along x and its speed.
 // An optional argument names a file that keeps the saved values between runs.
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,7 @@ using UnityEngine;
 
 var seen = new Dictionary<GameObject, bool>();
 var texts = new Dictionary<GUIText, string>();
+string motion = null;
 Scenes.Loaded = level =>
 {
     Console.WriteLine("  scene " + level + " loaded");
@@ -72,4 +73,9 @@ void Report()
             texts[t] = t.text;
         }
     }
+    var car = Host.Objects.Select(o => o.GetComponent<Vehicle2D>()).FirstOrDefault(v => v);
+    string now = car ? $"x {car.transform.position.x:0.0} speed {car.speed:0.0}" : null;
+    if (car && now != motion)
+        Console.WriteLine("  " + car.gameObject.name + " " + now);
+    motion = now;
 }
