@@ -51,7 +51,8 @@ namespace UnityEngine
             SceneLoader?.Invoke(level);
         }
 
-        // One frame: Start where due, FixedUpdate, Update, Invokes and coroutines, LateUpdate, OnGUI.
+        // One frame: Start where due, FixedUpdate, Update, Invokes and coroutines, LateUpdate, and OnGUI
+        // once for each GUI event, as Unity calls it: Layout, then Repaint.
         public static void Frame()
         {
             unscaledNow += FrameTime;
@@ -70,6 +71,7 @@ namespace UnityEngine
             foreach (var s in Live(true))
                 s.Tick();
             Each("LateUpdate");
+            Each("OnGUI");
             Each("OnGUI");
             foreach (var d in dying.Where(d => d.at <= now).ToList())
             {

@@ -135,7 +135,7 @@ public class LevelTests
         O("SUVLevelCar").SendMessage("BoostActive", SendMessageOptions.DontRequireReceiver);
         Assert.True(O("BoostOpen").audio.isPlaying && !O("airlock_door_close").audio.isPlaying);
         Tap(92, 92);
-        Assert.True(On("EngineBoost") && O("BoostActivated").audio.isPlaying);
+        Assert.True(On("EngineBoost") && O("BoostActivated").audio.isPlaying && !O("airlock_door_close").audio.isPlaying);
         Host.Run(1f);
         Assert.True(Car.speed > 40f);
         Host.Run(2.1f);

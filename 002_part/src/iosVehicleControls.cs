@@ -260,7 +260,7 @@ public class iosVehicleControls : MonoBehaviour {
 		vehicleA.SetPower(0);//No car speed by default
 	}
 
-	void OnGUI(){//Connect to the game
+	void LateUpdate(){//Connect to the game
 		if(working) {
 			iOSMovement();
 			EditorMovement();
