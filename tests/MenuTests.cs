@@ -96,6 +96,7 @@ public class MenuTests
         Assert.Equal(9, PlayerPrefs.GetInt("RateMe"));
         Tap(90, 50);
         Assert.Equal("4", C<GUIText>("FinalNumber").text);
+        C<LevelSelectContinue>("ContinueButton").GuiAudioB = null;
         Tap(10, 50);
         Tap(10, 50);
         Assert.Equal("2", C<GUIText>("FinalNumber").text);

@@ -67,14 +67,14 @@ public class LevelSelectContinue : MonoBehaviour {
 		
 	}
 	void PlusLevel(){
-		if(GuiAudio){
+		if(GuiAudioB){
 			GuiAudioB.Play();
 			}
 			// DontRequireReceiver drops the message silently when no script handles it.
 			CoverScreen.SendMessage("PlusLevel",SendMessageOptions.DontRequireReceiver);
 		}
 		void SubtractLevel(){
-			if(GuiAudio){
+			if(GuiAudioB){
 			GuiAudioB.Play();
 			}
 			CoverScreen.SendMessage("SubtractLevel",SendMessageOptions.DontRequireReceiver);
