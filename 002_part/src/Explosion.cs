@@ -18,10 +18,10 @@ public class Explosion : MonoBehaviour {
 			Car = GameObject.Find("SUVLevelCar");
 		if(!DetonatorG) {
 			DetonatorG = GameObject.Find("Detonator-Base");
-			DetonatorV = DetonatorG.GetComponent<Detonator>();
-			DetonatorB = DetonatorG.transform;
 		}
 		if(DetonatorG) {
+			DetonatorV = DetonatorG.GetComponent<Detonator>();
+			DetonatorB = DetonatorG.transform;
 			DetonatorG.GetComponent<Detonator>().SetupExplodeNow();
 		}
 		if(!GameOverMenu)
