@@ -37,9 +37,11 @@ public class ButtonGui : MonoBehaviour {
 			  	if (touch.phase == TouchPhase.Moved && guiTexture.HitTest(touch.position)) {
 				guiTexture.color = TextureDownColor;
 				}
+				if (touch.phase == TouchPhase.Ended) {
+				guiTexture.color = TextureColor;
+				}
 				// The click plays only if the touch ends while still over this texture.
 				if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position)) {
-				guiTexture.color = TextureColor;
 				DAudio.Play();
 				}
 			}

@@ -37,9 +37,11 @@ public class ContinueHowToPlay : MonoBehaviour {
 			if((touch.phase == TouchPhase.Stationary) && guiTexture.HitTest(touch.position)){
 				guiTexture.color = TextureDownColor;			}		
 			// Only a release over the button advances the tutorial. Lifting the finger elsewhere
-			// leaves the pressed colour in place.
-			if((touch.phase == TouchPhase.Ended) && guiTexture.HitTest(touch.position)){
+			// restores the colour alone.
+			if(touch.phase == TouchPhase.Ended){
 				guiTexture.color = TextureColor;
+			}
+			if((touch.phase == TouchPhase.Ended) && guiTexture.HitTest(touch.position)){
 				SendV();			
 			}		
 		}

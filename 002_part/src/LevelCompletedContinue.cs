@@ -43,13 +43,13 @@ public class LevelCompletedContinue : MonoBehaviour {
 					guiTexture.color = TextureDownColor;
 				}
 			}
-			// Began and Moved only darken the button. The normal colour comes back only when a
-			// touch ends over it.
+			// Began and Moved only darken the button. The normal colour comes back when a touch
+			// ends, over it or not.
 			if(touch.phase == TouchPhase.Ended)
 			{
+				guiTexture.color = TextureColor;
 				if (guiTexture.HitTest(touch.position))
 				{
-					guiTexture.color = TextureColor;
 					
 					// Time.timeScale carries over between scenes, so it is reset to normal speed
 					// before the load.

@@ -45,9 +45,9 @@ public class MainMenuButton : MonoBehaviour {
 			}
 			if(touch.phase == TouchPhase.Ended)
 			{
+				guiTexture.color = TextureColor;
 				if (guiTexture.HitTest(touch.position))
 				{
-					guiTexture.color = TextureColor;
 					
 					// Time.timeScale persists across scenes, so it must be reset to 1 before
 					// loading.

@@ -51,11 +51,11 @@ public class RelativeGUIVPressed : MonoBehaviour {
 			}
 			if(touch.phase == TouchPhase.Ended)
 			{
-				// Only a touch that ends over the button plays the sound. Sliding off leaves the
-				// darker colour in place.
+				// Only a touch that ends over the button plays the sound. Sliding off and
+				// releasing still restores the colour.
+				guiTexture.color = TextureColor;
 				if (guiTexture.HitTest(touch.position))
 				{
-					guiTexture.color = TextureColor;
 					
 					
 					if (AudioRequired) {

@@ -104,10 +104,10 @@ public class RelativeGuiButton : MonoBehaviour {
 			if(touch.phase == TouchPhase.Ended)
 			{
 				// Only a release over the button fires it. A touch that leaves the button sends
-				// nothing and keeps the pressed colour.
+				// nothing, but its release still restores the colour.
+				guiTexture.color = TextureColor;
 				if (guiTexture.HitTest(touch.position))
 				{
-					guiTexture.color = TextureColor;
 					ShowOptions();
 				}
 			}
