@@ -26,7 +26,7 @@ public partial class CameraSelleza : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        if ((bool)target)
+        if (target)
         {
             // Lerp runs toward the offset point computed on the previous step, so the camera
             // trails one physics step behind the target. At SpeedCam 100 the factor is well above
@@ -43,7 +43,7 @@ public partial class CameraSelleza : MonoBehaviour
     {
         // Aiming runs in LateUpdate, after the position moved in FixedUpdate, so the view points
         // at the target's final pose for the frame.
-        if ((bool)target)
+        if (target)
             transform.LookAt(target.transform, Vector3.up);
     }
 

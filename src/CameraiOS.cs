@@ -20,7 +20,7 @@ public class CameraiOS : MonoBehaviour {
 	void Start () {
 		if(!target)
 			target = GameObject.Find("SUVLevelCar");
-		if(!target || target == null)
+		if(!target)
 			Debug.LogError("No Camera Target");
 		camera.targetTexture = null;
 	}

@@ -51,37 +51,37 @@ public class HowToPlayManager : MonoBehaviour {
 		SequenceV = 0;
 		OpeningGates = false;
 		
-		Car = (GameObject)GameObject.Find("SUVLevelCar");
+		Car = GameObject.Find("SUVLevelCar");
 			
-		BoostLabel = (GameObject)GameObject.Find("BoostLabel");
-		FLAGLABEL = (GameObject)GameObject.Find("FLAGLABEL");
-		ForwardLABEL = (GameObject)GameObject.Find("ForwardLABEL");
-		HandbrakeLABEL = (GameObject)GameObject.Find("HandbrakeLABEL");
-		PauseLabel = (GameObject)GameObject.Find("PauseLabel");
-		ReverseLABEL = (GameObject)GameObject.Find("ReverseLABEL");
-		ContinueButtonHowToPlay = (GameObject)GameObject.Find("ContinueButtonHowToPlay");
+		BoostLabel = GameObject.Find("BoostLabel");
+		FLAGLABEL = GameObject.Find("FLAGLABEL");
+		ForwardLABEL = GameObject.Find("ForwardLABEL");
+		HandbrakeLABEL = GameObject.Find("HandbrakeLABEL");
+		PauseLabel = GameObject.Find("PauseLabel");
+		ReverseLABEL = GameObject.Find("ReverseLABEL");
+		ContinueButtonHowToPlay = GameObject.Find("ContinueButtonHowToPlay");
 		
-		useForward = (GameObject)GameObject.Find("useForward");
-		useHandbrake = (GameObject)GameObject.Find("useHandbrake");
-		useReverse = (GameObject)GameObject.Find("useReverse");
-		useBoost = (GameObject)GameObject.Find("useBoost");
+		useForward = GameObject.Find("useForward");
+		useHandbrake = GameObject.Find("useHandbrake");
+		useReverse = GameObject.Find("useReverse");
+		useBoost = GameObject.Find("useBoost");
 		
-		Forward = (GameObject)GameObject.Find("AcceleratorVV");
-		Handbrake = (GameObject)GameObject.Find("BrakesVV");
-		Pause = (GameObject)GameObject.Find("PauseGUIVV");
-		Reverse = (GameObject)GameObject.Find("ReverseVV");
-		BoostG = (GameObject)GameObject.Find("LightsGUIVV");
+		Forward = GameObject.Find("AcceleratorVV");
+		Handbrake = GameObject.Find("BrakesVV");
+		Pause = GameObject.Find("PauseGUIVV");
+		Reverse = GameObject.Find("ReverseVV");
+		BoostG = GameObject.Find("LightsGUIVV");
 		
 		if (!GameplayMenu)
-			GameplayMenu = (GameObject)GameObject.Find("GameplayMenu");
+			GameplayMenu = GameObject.Find("GameplayMenu");
 		if (!GameplayMenuHowTo)
-			GameplayMenuHowTo = (GameObject)GameObject.Find("GameplayMenuHowTo");
+			GameplayMenuHowTo = GameObject.Find("GameplayMenuHowTo");
 		
-		OpenGatesAV = (GameObject)GameObject.Find("OpenGatesAV");
-		OpenGatesBV = (GameObject)GameObject.Find("OpenGatesBV");
+		OpenGatesAV = GameObject.Find("OpenGatesAV");
+		OpenGatesBV = GameObject.Find("OpenGatesBV");
 		
 		if (!VideoSharingHolder)
-			VideoSharingHolder = (GameObject)GameObject.Find("VideoSharingHolder");
+			VideoSharingHolder = GameObject.Find("VideoSharingHolder");
 		
 		AllFalse();
 		

@@ -20,8 +20,8 @@ public class LevelCompletedContinue : MonoBehaviour {
 	void Start () {
 		
 		TexturePosition();
-		GuiAudio = (AudioSource)GameObject.Find("ButtonAudioB").audio;
-		Car = (GameObject)GameObject.Find("SUVLevelCar");
+		GuiAudio = GameObject.Find("ButtonAudioB").audio;
+		Car = GameObject.Find("SUVLevelCar");
 	}
 	
 	void OnGUI () {

@@ -449,9 +449,9 @@ void SaveLevel () {
 		gameObject.SendMessage("FadeInV", SendMessageOptions.DontRequireReceiver);
 		
 		
-		iTweenEvent.GetEvent(MusicHandler.gameObject, "FadeInVolume").Stop();
+		iTweenEvent.GetEvent(MusicHandler, "FadeInVolume").Stop();
 		
-		iTweenEvent.GetEvent(MusicHandler.gameObject, "FadeOutVolume").Play();
+		iTweenEvent.GetEvent(MusicHandler, "FadeOutVolume").Play();
 		
 		
 		Debug.Log("Fading to white");

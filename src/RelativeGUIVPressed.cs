@@ -23,7 +23,7 @@ public class RelativeGUIVPressed : MonoBehaviour {
 		// AudioSource, or Start throws.
 		if (AudioRequired) {
 			if (!GuiAudio) {
-				GuiAudio = (AudioSource)GameObject.Find("ButtonAudioB").audio;
+				GuiAudio = GameObject.Find("ButtonAudioB").audio;
 			}
 		}
 			

@@ -31,7 +31,7 @@ public class RelativeGuiButton : MonoBehaviour {
 		if (AudioRequired)
 		{
 			if (!GuiAudio) {
-				GuiAudio = (AudioSource)GameObject.Find("ButtonAudioB").audio;
+				GuiAudio = GameObject.Find("ButtonAudioB").audio;
 			}
 		}
 			

@@ -300,7 +300,7 @@ public class iosVehicleControls : MonoBehaviour {
 
 	void controlSystem()
 	{
-		CarSpeed = this.vehicleA.speed;
+		CarSpeed = vehicleA.speed;
 		CarOnGround = wheel.OnGround();
 		
 		// Handbrake wins over reverse and forward when several are held. It walks w one step per
