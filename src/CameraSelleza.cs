@@ -49,28 +49,8 @@ public partial class CameraSelleza : MonoBehaviour
 
     public virtual void ResetCam()
     {
-        float newx;
-        float newy;
-        float newz;
-        newx = 42;
-        transform.position = new Vector3(
-        newx,
-        transform.position.y,
-        transform.position.z
-        );
-        newy = 106.2f;
-        transform.position = new Vector3(
-        transform.position.x,
-        newy,
-        transform.position.z
-        );
-        newz = 10.2f;
-        transform.position = new Vector3(
-        transform.position.x,
-        transform.position.y,
-        newz
-        );
-        // Sets the home pose, whose coordinates are written one axis at a time above.
+        // Sets the home pose.
+        transform.position = new Vector3(42, 106.2f, 10.2f);
         transform.eulerAngles = new Vector3(0, 270, 0);
     }
 
