@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections;
 
 public class iosVehicleControls : MonoBehaviour {
-	float v;//Accelerator
+	float throttle;//Accelerator
 	float MyTime;
-	int w;//Speed
+	int gear;
 	public Vehicle2D vehicleA{
 		get{
 			if (_vehicle == null) {
@@ -37,10 +37,10 @@ public class iosVehicleControls : MonoBehaviour {
 	private Vehicle2D _vehicle;
 	private BrakeLights _Lights;
 	
-	bool Hbrakes;//Handbrakes
-	bool Rbrakes;//Back
+	bool HandbrakePressed;
+	bool ReversePressed;
 	
-	bool Fbrakes;
+	bool ForwardPressed;
 	
 	int OldPress;
 	int NewPress;
@@ -204,9 +204,9 @@ public class iosVehicleControls : MonoBehaviour {
 		
 		GameplayMenu = GameObject.Find("GameplayMenu");
 	
-		Hbrakes = false;//No brakes by default
-		Fbrakes = false;
-		Rbrakes = false;
+		HandbrakePressed = false;//No brakes by default
+		ForwardPressed = false;
+		ReversePressed = false;
 		
 		leavingSkidTrailF = false;
 		leavingSkidTrailR = false;
@@ -246,10 +246,10 @@ public class iosVehicleControls : MonoBehaviour {
 		skidTrailRLT = skidTrailRL.gameObject.GetComponent<TrailRenderer>();
 		skidTrailRLT.time = 0;
 		
-		// w is a gear state from 0 to 10. 5 brakes, 0 drives in reverse, 10 drives forward, and 1
+		// gear is a state from 0 to 10. 5 brakes, 0 drives in reverse, 10 drives forward, and 1
 		// means released with no input.
-		w=5;//Start car not moving
-		v=0;
+		gear=5;//Start car not moving
+		throttle=0;
 		
 		MyTime = Time.unscaledTime;
 		
@@ -282,7 +282,7 @@ public class iosVehicleControls : MonoBehaviour {
 		if(working) {
 			if(Mute==false){
 				controlSystem();
-				vehicleA.SetTorque(v);
+				vehicleA.SetTorque(throttle);
 				// The engine pitch rises with speed. At speed 7 it is 0.4 + 1 = 1.4.
 				audio.pitch = 0.4f + Mathf.Abs(CarSpeed)/7f;
 			}
@@ -291,8 +291,8 @@ public class iosVehicleControls : MonoBehaviour {
 			}
 		} else {
 			//To stop the car
-			v=0;
-			vehicleA.SetTorque(v);
+			throttle=0;
+			vehicleA.SetTorque(throttle);
 			// When controls are off the car is held with zero torque and the brake every frame.
 			vehicleA.StepOnBrake();
 		}
@@ -303,9 +303,9 @@ public class iosVehicleControls : MonoBehaviour {
 		CarSpeed = vehicleA.speed;
 		CarOnGround = wheel.OnGround();
 		
-		// Handbrake wins over reverse and forward when several are held. It walks w one step per
-		// frame back toward 5.
-		if (Hbrakes==true){
+		// Handbrake wins over reverse and forward when several are held. It walks gear one step
+		// per frame back toward 5.
+		if (HandbrakePressed==true){
 			if (CarSpeed>2 || CarSpeed<-2){
 				if (CarOnGround) {
 					AddSkidmarks();
@@ -313,17 +313,17 @@ public class iosVehicleControls : MonoBehaviour {
 			}else{
 				RemoveSkidmarks();
 			}
-			if(w>5){
-				w--;
+			if(gear>5){
+				gear--;
 			}
-			if(w<5){
-				w++;
+			if(gear<5){
+				gear++;
 			}
 		}
-		else if(Rbrakes==true)
+		else if(ReversePressed==true)
 		{
-			// Reverse only marks skids while the car still moves forward faster than 5. w snaps to
-			// 5, then steps down to 0, so reverse torque starts after 5 frames of braking.
+			// Reverse only marks skids while the car still moves forward faster than 5. gear snaps
+			// to 5, then steps down to 0, so reverse torque starts after 5 frames of braking.
 			if(CarSpeed>5){
 				if(CarOnGround) {
 					AddSkidmarks();
@@ -331,18 +331,18 @@ public class iosVehicleControls : MonoBehaviour {
 			}else{
 				RemoveSkidmarks();
 			}
-			if(w>5){
-				w=5;
+			if(gear>5){
+				gear=5;
 			}
-			w--;
-			if(w<=0){
-				w=0;
+			gear--;
+			if(gear<=0){
+				gear=0;
 			}
 		}
-		else if(Fbrakes==true)
+		else if(ForwardPressed==true)
 		{
 			// Forward mirrors reverse. It marks skids only while rolling backward faster than 5,
-			// and steps w from 5 up to 10.
+			// and steps gear from 5 up to 10.
 			if(CarSpeed<-5){
 				if(CarOnGround) {
 					AddSkidmarks();
@@ -350,45 +350,45 @@ public class iosVehicleControls : MonoBehaviour {
 			}else{
 				RemoveSkidmarks();
 			}
-			if(w<5){
-				w=5;
+			if(gear<5){
+				gear=5;
 			}
-			w++;
-			if(w>=10){
-				w=10;
+			gear++;
+			if(gear>=10){
+				gear=10;
 			}
 		}
 		else
 		{
 			//ReleaseWheels of Car
-			if (w!=1){
+			if (gear!=1){
 				LightsV.RevLightsOff();
 				vehicleA.ReleaseWheels();
 				RemoveSkidmarks();
 			}
 			//Speed of car to 0
-			v=0;
-			w=1;
+			throttle=0;
+			gear=1;
 		}
-		// The tests on w come after the branches, so v for this frame is the value Update then
-		// passes to SetTorque.
-		if (w==5) {
-			v=0;//Speed of car to 0
+		// The tests on gear come after the branches, so throttle for this frame is the value
+		// Update then passes to SetTorque.
+		if (gear==5) {
+			throttle=0;//Speed of car to 0
 			LightsV.BrakesOn();//Brakes Lights on!
 			vehicleA.StepOnBrake();//Enforce Brakes
 			if(SkidBool==true && SkidAudio.isPlaying==false) {
 				SkidAudio.Play();
 			}
 		} 
-		if (w==0) {
-			v=-1;//Speed of car negative
+		if (gear==0) {
+			throttle=-1;//Speed of car negative
 			LightsV.RevLightsOn();//On Car lights, Reverse Lights on.
 			if(SkidBool==true && SkidAudio.isPlaying==false) {
 				SkidAudio.Play();
 			}
 		} 
-		if (w==10) {
-			v=1;//Speed of car positive
+		if (gear==10) {
+			throttle=1;//Speed of car positive
 			if(SkidBool==true && SkidAudio.isPlaying==false) {
 				SkidAudio.Play();
 			}
@@ -531,57 +531,57 @@ public class iosVehicleControls : MonoBehaviour {
 						// The bounds are exclusive, so a touch exactly on an edge pixel misses.
 						if(TX>TouchwidthStartF && TX<TouchwidthEndF){//Forward
 							if(touch.phase == TouchPhase.Began) {
-								v=1;
+								throttle=1;
 								Accel.color = TextureDownColor;
-								Fbrakes = true;
-								Hbrakes = false;
+								ForwardPressed = true;
+								HandbrakePressed = false;
 							}
 							if(touch.phase == TouchPhase.Moved) {
-								v=1;
+								throttle=1;
 								Accel.color = TextureDownColor;
-								Fbrakes = true;
+								ForwardPressed = true;
 							}
 							if(touch.phase == TouchPhase.Ended) {
-								v=0;
+								throttle=0;
 								Accel.color = TextureColor;
-								Fbrakes = false;
-								Hbrakes = false;
+								ForwardPressed = false;
+								HandbrakePressed = false;
 							}
 						}
 						
 						if(TX>TouchwidthStartR && TX<TouchwidthEndR){//Reverse
 							if(touch.phase == TouchPhase.Began) {
-								v=-1;
+								throttle=-1;
 								Rev.color = TextureDownColor;
-								Rbrakes = true;
-								Hbrakes = false;
+								ReversePressed = true;
+								HandbrakePressed = false;
 							}
 							if(touch.phase == TouchPhase.Moved) {
-								v=-1;
+								throttle=-1;
 								Rev.color = TextureDownColor;
-								Rbrakes = true;
+								ReversePressed = true;
 							}
 							if(touch.phase == TouchPhase.Ended) {
-								v=0;
+								throttle=0;
 								Rev.color = TextureColor;
-								Rbrakes = false;
-								Hbrakes = false;
+								ReversePressed = false;
+								HandbrakePressed = false;
 							}
 						}
 						
 						if(TX>TouchwidthStartB && TX<TouchwidthEndB){//Brakes
 							if(touch.phase == TouchPhase.Began) {
 								Brakes.color = TextureDownColor;
-								v=0;//No acceleration
-								Hbrakes = true;
+								throttle=0;//No acceleration
+								HandbrakePressed = true;
 							}
 							if(touch.phase == TouchPhase.Moved) {
 								Brakes.color = TextureDownColor;
-								Hbrakes = true;
+								HandbrakePressed = true;
 							}
 							if(touch.phase == TouchPhase.Ended) {
 								Brakes.color = TextureColor;
-								Hbrakes = false;
+								HandbrakePressed = false;
 							}
 						}
 					}
@@ -773,13 +773,13 @@ public class iosVehicleControls : MonoBehaviour {
 			GameplayMenu.SetActive(false);
 		}
 		
-		v=0;
-		// w = 5 leaves the brake state set, but Update now takes the controls-off path because
+		throttle=0;
+		// gear = 5 leaves the brake state set, but Update now takes the controls-off path because
 		// working is false.
-		w=5;
+		gear=5;
 		
 		
-		Rbrakes = false;
+		ReversePressed = false;
 		
 		working = false;
 		audio.Pause();
@@ -812,20 +812,20 @@ public class iosVehicleControls : MonoBehaviour {
 	void EditorMovement() {
 		if(Input.GetKeyDown(KeyCode.W)){
 			Accel.color = TextureDownColor;
-			Fbrakes = true;
+			ForwardPressed = true;
 		}
 		if(Input.GetKeyUp(KeyCode.W)){
 			Accel.color = TextureColor;
-			Fbrakes = false;
+			ForwardPressed = false;
 		}
 		
 		if(Input.GetKeyDown(KeyCode.S)){
 			Rev.color = TextureDownColor;
-			Rbrakes=true;
+			ReversePressed=true;
 		}
 		if(Input.GetKeyUp(KeyCode.S)){
 			Rev.color = TextureColor;
-			Rbrakes=false;
+			ReversePressed=false;
 		}
 		
 		if(Input.GetKeyDown(KeyCode.L)){
@@ -844,11 +844,11 @@ public class iosVehicleControls : MonoBehaviour {
 				
 		if(Input.GetKeyDown(KeyCode.Space)) {
 			Brakes.color = TextureDownColor;
-			Hbrakes=true;
+			HandbrakePressed=true;
 		}
 		if(Input.GetKeyUp(KeyCode.Space)) {
 			Brakes.color = TextureColor;
-			Hbrakes=false;
+			HandbrakePressed=false;
 		}
 	}
 	
