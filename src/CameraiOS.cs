@@ -3,8 +3,8 @@ using UnityEngine;
 public class CameraiOS : MonoBehaviour {
 	private float input = 0.0f;
 	public GameObject target;
-	private Vector3 currentVelocity = Vector3.zero;
-	private Vector3 prevVelocity = Vector3.zero;
+	private Vector3 offsetPosition = Vector3.zero;
+	private Vector3 wantedPosition = Vector3.zero;
 	
 	public float YFL = 7.0f;
 	public float ZFL = -7.9f;
@@ -38,11 +38,11 @@ public class CameraiOS : MonoBehaviour {
 	void Update () {
 		// Eases toward the offset point stored last frame, so the camera lags the car; at SpeedCam
 		// 2 and 60 fps it closes about 3% of the gap per frame.
-		transform.position = Vector3.Lerp(transform.position, prevVelocity, Time.deltaTime*SpeedCam);
-		currentVelocity = target.transform.position;
-		currentVelocity.y += YFL;
-		currentVelocity.z += ZFL;
-		prevVelocity = currentVelocity;
+		transform.position = Vector3.Lerp(transform.position, wantedPosition, Time.deltaTime*SpeedCam);
+		offsetPosition = target.transform.position;
+		offsetPosition.y += YFL;
+		offsetPosition.z += ZFL;
+		wantedPosition = offsetPosition;
 		transform.LookAt(target.transform, Vector3.up);
 	}
 }
