@@ -67,7 +67,7 @@ public class ButtonGui : MonoBehaviour {
 		if(DontResetPosition==false) {
 			transform.position = Vector3.zero;
 		}
-		// A width of 10.24 on a 1024-wide screen gives 10.24 * 10.24 / 10.24 = 10.24 px, so sizes
+		// A width of 100 gives 100 px on a 1024-wide screen and 200 px on a 2048-wide one, so sizes
 		// keep their ratio to that layout.
 		float width = Screen.width/100f*(TextureWidth/10.24f);
 		float height = Screen.height/100f*(TextureHeight/7.68f);
