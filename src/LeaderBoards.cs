@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.SocialPlatforms.Impl;
-using System;
 using ChartboostSDK;
 
 /// <summary>
@@ -117,29 +116,29 @@ public class LeaderBoards : MonoBehaviour {
 	void OnDisable()
 	{
 		// Remove delegates when disabled, just as a safety
-		Chartboost.didFailToLoadInterstitial -= new Action<CBLocation, CBImpressionError>(didFailToLoadInterstitial);
-		Chartboost.didDismissInterstitial -= new Action<CBLocation>(didDismissInterstitial);
-		Chartboost.didCloseInterstitial -= new Action<CBLocation>(didCloseInterstitial);
-		Chartboost.didClickInterstitial -= new Action<CBLocation>(didClickInterstitial);
-		Chartboost.didCacheInterstitial -= new Action<CBLocation>(didCacheInterstitial);
-		Chartboost.shouldDisplayInterstitial -= new Func<CBLocation, bool>(shouldDisplayInterstitial);
-		Chartboost.didDisplayInterstitial -= new Action<CBLocation>(didDisplayInterstitial);
-		Chartboost.didFailToRecordClick -= new Action<CBLocation, CBImpressionError>(didFailToRecordClick);
-		Chartboost.didPauseClickForConfirmation -= new Action(didPauseClickForConfirmation);
-		Chartboost.willDisplayVideo -= new Action<CBLocation>(willDisplayVideo);
+		Chartboost.didFailToLoadInterstitial -= didFailToLoadInterstitial;
+		Chartboost.didDismissInterstitial -= didDismissInterstitial;
+		Chartboost.didCloseInterstitial -= didCloseInterstitial;
+		Chartboost.didClickInterstitial -= didClickInterstitial;
+		Chartboost.didCacheInterstitial -= didCacheInterstitial;
+		Chartboost.shouldDisplayInterstitial -= shouldDisplayInterstitial;
+		Chartboost.didDisplayInterstitial -= didDisplayInterstitial;
+		Chartboost.didFailToRecordClick -= didFailToRecordClick;
+		Chartboost.didPauseClickForConfirmation -= didPauseClickForConfirmation;
+		Chartboost.willDisplayVideo -= willDisplayVideo;
 	}
 	void OnEnable()
 	{
-		Chartboost.didFailToLoadInterstitial += new Action<CBLocation, CBImpressionError>(didFailToLoadInterstitial);
-		Chartboost.didDismissInterstitial += new Action<CBLocation>(didDismissInterstitial);
-		Chartboost.didCloseInterstitial += new Action<CBLocation>(didCloseInterstitial);
-		Chartboost.didClickInterstitial += new Action<CBLocation>(didClickInterstitial);
-		Chartboost.didCacheInterstitial += new Action<CBLocation>(didCacheInterstitial);
-		Chartboost.shouldDisplayInterstitial += new Func<CBLocation, bool>(shouldDisplayInterstitial);
-		Chartboost.didDisplayInterstitial += new Action<CBLocation>(didDisplayInterstitial);
-		Chartboost.didFailToRecordClick += new Action<CBLocation, CBImpressionError>(didFailToRecordClick);
-		Chartboost.didPauseClickForConfirmation += new Action(didPauseClickForConfirmation);
-		Chartboost.willDisplayVideo += new Action<CBLocation>(willDisplayVideo);
+		Chartboost.didFailToLoadInterstitial += didFailToLoadInterstitial;
+		Chartboost.didDismissInterstitial += didDismissInterstitial;
+		Chartboost.didCloseInterstitial += didCloseInterstitial;
+		Chartboost.didClickInterstitial += didClickInterstitial;
+		Chartboost.didCacheInterstitial += didCacheInterstitial;
+		Chartboost.shouldDisplayInterstitial += shouldDisplayInterstitial;
+		Chartboost.didDisplayInterstitial += didDisplayInterstitial;
+		Chartboost.didFailToRecordClick += didFailToRecordClick;
+		Chartboost.didPauseClickForConfirmation += didPauseClickForConfirmation;
+		Chartboost.willDisplayVideo += willDisplayVideo;
 	}
 	
 	
